@@ -1,0 +1,19 @@
+using ZENVAFEN.Core.Interfaces;
+using System.IO;
+
+namespace ZENVAFEN.Core
+{
+    public class StreamWriterProvider : ITextWriterProvider
+    {
+        // Properties (2 Public, 0 Protected, 0 Private)
+        public string FileName { get;
+        set; }
+        
+        /// <summary>
+        /// Every read opens a new writer on the file, which the caller owns and must dispose.
+        /// </summary>
+        public TextWriter TextWriter { get
+        { return new StreamWriter(FileName); }
+         }
+    }
+}
