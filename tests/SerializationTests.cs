@@ -103,8 +103,9 @@ namespace ZENVAFEN.Core.Tests
         public void DataReaderReadsWhatDataWriterWrites()
         {
             // Mixed widths and surrogate pairs put split characters on the writer's 682-char
-            // chunk edges and on the reader's 4096-byte chunk edges.
-            StringBuilder longText = new StringBuilder();
+            // chunk edges and on the reader's 4096-byte chunk edges; the first character of four
+            // bytes ends in the second reader chunk, which then decodes to 4097 chars.
+            StringBuilder longText = new StringBuilder(new string('a', 4093) + "😀" + new string('b', 4095));
 
             for (int i = 0; i < 3000; ++i)
             {

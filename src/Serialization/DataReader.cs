@@ -22,7 +22,7 @@ namespace ZENVAFEN.Core.Serialization
         private Decoder _decoder;
         private TypeReinterpreter _typeReinterpreter = new TypeReinterpreter();
         private byte[] _buffer = new byte[BUFFER_SIZE];
-        private char[] _charBuffer = new char[BUFFER_SIZE];
+        private char[] _charBuffer = new char[BUFFER_SIZE + 1];
         
         public DataReader(Stream stream)
         {
@@ -115,8 +115,8 @@ namespace ZENVAFEN.Core.Serialization
                     break;
                 }
 
-                // Each chunk is at most 4096 bytes, which never yields more than 4096 chars, so
-                // the char buffer always fits.
+                // Each chunk is at most 4096 bytes; one that starts by ending a four-byte
+                // character left in the decoder yields up to 4097 chars, which the buffer holds.
                 int charsRead = _decoder.GetChars(_buffer, 0, bytesRead, _charBuffer, 0);
                 
                 stringBuilder.Append(_charBuffer, 0, charsRead);
