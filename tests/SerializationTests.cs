@@ -128,5 +128,23 @@ namespace ZENVAFEN.Core.Tests
             Assert.Equal(longText.ToString(), reader.ReadString());
             Assert.Equal(42, reader.ReadInt());
         }
+
+        [Fact]
+        public void ByteArrayReadsBackBetweenOtherValues()
+        {
+            MemoryStream stream = new MemoryStream();
+            DataWriter writer = new DataWriter(stream);
+            writer.Write(new byte[] { 1, 2, 3, 255 });
+            writer.Write(42);
+            writer.Write(new byte[0]);
+            writer.Write(43);
+
+            stream.Position = 0;
+            DataReader reader = new DataReader(stream);
+            Assert.Equal(new byte[] { 1, 2, 3, 255 }, reader.ReadByteArray());
+            Assert.Equal(42, reader.ReadInt());
+            Assert.Null(reader.ReadByteArray());
+            Assert.Equal(43, reader.ReadInt());
+        }
     }
 }

@@ -142,10 +142,11 @@ namespace ZENVAFEN.Core.Serialization
         }
 
         /// <summary>
-        /// Writes raw bytes with no length prefix, unlike what ReadByteArray expects.
+        /// The length is written first as an int, then the bytes, as ReadByteArray expects.
         /// </summary>
         public void Write(byte[] value)
         {
+            Write(value.Length);
             _stream.Write(value, 0, value.Length);
         }
 
