@@ -167,9 +167,7 @@ namespace ZENVAFEN.Core.Serialization
         /// </summary>
         private void ReadFromStream(int byteCount)
         {
-            // The count actually read is ignored, so a short read leaves earlier bytes in the
-            // buffer.
-            _stream.Read(_buffer, 0, byteCount);
+            _stream.ReadExactly(_buffer, 0, byteCount);
             _typeReinterpreter._byte1 = _buffer[0];
             _typeReinterpreter._byte2 = _buffer[1];
             _typeReinterpreter._byte3 = _buffer[2];
