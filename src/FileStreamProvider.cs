@@ -5,7 +5,6 @@ namespace ZENVAFEN.Core
 {
     public class FileStreamProvider : IStreamProvider
     {
-        // Properties (5 Public, 0 Protected, 0 Private)
         public string FileName { get;
         set; }
         

@@ -5,7 +5,6 @@ namespace ZENVAFEN.Core
 {
     public class StreamWriterProvider : ITextWriterProvider
     {
-        // Properties (2 Public, 0 Protected, 0 Private)
         public string FileName { get;
         set; }
         

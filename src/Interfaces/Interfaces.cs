@@ -3,17 +3,14 @@ namespace ZENVAFEN.Core.Interfaces {
     /// Help display service; the navigator and parameter choose how the help file is opened.
     /// </summary>
     public interface IHelpProvider {
-        // Methods
         void Show(string fileName);
         void Show(string fileName, HelpNavigator helpNavigator, object parameter);
     }
     public interface IStreamProvider {
-        // Properties
         System.IO.Stream Stream
         { get; }
     }
     public interface ITextWriterProvider {
-        // Properties
         System.IO.TextWriter TextWriter
         { get; }
     }
@@ -21,11 +18,9 @@ namespace ZENVAFEN.Core.Interfaces {
     /// Returns null when the dialog closes without a choice; fileName is only meaningful on true.
     /// </summary>
     public interface ISaveFileDialog {
-        // Methods
         System.Nullable<bool> Show(string filter, string defaultFileName, out string fileName);
     }
     public interface IOpenFileDialog {
-        // Methods
         System.Nullable<bool> Show(string filter, string defaultFileName, out string fileName);
     }
     /// <summary>
@@ -33,24 +28,20 @@ namespace ZENVAFEN.Core.Interfaces {
     /// before that.
     /// </summary>
     public interface IDatabase : System.IDisposable {
-        // Methods
         System.Data.IDataReader ExecuteReader(string sql, params object[] sqlParameters);
     }
     /// <summary>
     /// ShowDialog blocks until the window closes and returns its nullable dialog result.
     /// </summary>
     public interface IWindow {
-        // Methods
         void Show();
         System.Nullable<bool> ShowDialog();
         void Close();
     }
     public interface IWindowProvider {
-        // Methods
         IWindow Create();
     }
     public interface IMessageBox {
-        // Methods
         MessageBoxResult Show(string title, string message, MessageBoxButton buttons, MessageBoxImage icon, MessageBoxResult defaultResult);
     }
     /// <summary>
@@ -70,14 +61,12 @@ namespace ZENVAFEN.Core.Interfaces {
     /// Values 2 is unused, so these numbers must not be renumbered sequentially.
     /// </summary>
     public enum MessageBoxButton {
-        // Fields
         OK = 0,
         OKCancel = 1,
         YesNoCancel = 3,
         YesNo = 4
     }
     public enum MessageBoxImage {
-        // Fields
         None = 0,
         Hand = 16,
         Stop = 16,
@@ -89,7 +78,6 @@ namespace ZENVAFEN.Core.Interfaces {
         Information = 64
     }
     public enum MessageBoxResult {
-        // Fields
         None = 0,
         OK = 1,
         Cancel = 2,
