@@ -58,7 +58,7 @@ namespace ZENVAFEN.Core.Interfaces {
         Topic = -2147483647
     }
     /// <summary>
-    /// Values 2 is unused, so these numbers must not be renumbered sequentially.
+    /// Value 2 is unused, so these numbers must not be renumbered sequentially.
     /// </summary>
     public enum MessageBoxButton {
         OK = 0,
